@@ -18,6 +18,11 @@ namespace appSignFastClientCSharp
 				MessageBox.Show ("SignFastClientMultiplataforma se encuentra instalado correctamente.", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				System.Environment.Exit (0);
 			}
+			// --banco-pruebas opens Form1, the bench screen for the certificate checks.
+			if (mainArgs.Length>1 && mainArgs[1] == "--banco-pruebas") {
+				Application.Run (new Form1 ());
+				return;
+			}
 			if (mainArgs.Length>1 && !(String.IsNullOrEmpty(mainArgs[1]))) {
 				ParametrosFirma modelo = obtenerParametrosFirma (mainArgs);
 

@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 using System.Diagnostics;
 using System.ServiceModel;
 using appSignFastClientCSharp.WSGestionarDocumentoCliente;
-using appSignFastClientCSharp.WSAutenticacion;
 using SignFastCore;
 using System.Security.Principal;
 using System.Runtime.ExceptionServices;
@@ -67,6 +66,7 @@ namespace appSignFastClientCSharp
             {
                 MessageBox.Show("El Nº procesamiento: " + parametrosFirma.NumeroProcesamiento + " se encuentra en estado No Abrir por lo que el proceso no puede continuar", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 Application.Exit();
+                return;
             }
             // Opening the form marks the batch PENDIENTE.
             actualizarEstadoProcesamientoRequestDTO requestDTO = new actualizarEstadoProcesamientoRequestDTO();
@@ -76,12 +76,12 @@ namespace appSignFastClientCSharp
 
 
             // Certificates are loaded before documents, each behind a modal wait dialog.
-            using (frmMensajeCargando frmCargando = new frmMensajeCargando(cargarCertificados, "Cargando certificados ..."))
+            using (frmEsperaFirmando frmCargando = new frmEsperaFirmando(cargarCertificados, "Cargando certificados ..."))
             {
                 frmCargando.ShowDialog(this);
             }
 
-            using (frmMensajeCargando frmCargando = new frmMensajeCargando(cargarDocumentos, "Cargando documentos ..."))
+            using (frmEsperaFirmando frmCargando = new frmEsperaFirmando(cargarDocumentos, "Cargando documentos ..."))
             {
                 frmCargando.ShowDialog(this);
             }
