@@ -4,6 +4,10 @@ using Xunit;
 [Collection("entorno")]
 public class ProgramTests
 {
+    /// <summary>
+    /// The collection's Entorno keeps the started program out of the machine user's certificate
+    /// store.
+    /// </summary>
     public ProgramTests(Entorno entorno)
     {
     }

@@ -41,7 +41,7 @@ public class frmSignFastClientTests
     /// The signing server replacement with that initial state and TSL, started once per port (its
     /// output folder exists once it answers).
     /// </summary>
-    public void servidor(int puerto, string estadoInicial = "PENDIENTE", string tsl = "tsl-pe.xml")
+    private void servidor(int puerto, string estadoInicial = "PENDIENTE", string tsl = "tsl-pe.xml")
     {
         salida = entorno.ruta("salida" + puerto);
         if (!Directory.Exists(salida))
@@ -50,7 +50,7 @@ public class frmSignFastClientTests
         }
     }
 
-    public string anotado(int numero, string extension)
+    private string anotado(int numero, string extension)
     {
         return File.ReadAllText(Path.Combine(salida, numero + extension));
     }
