@@ -85,7 +85,6 @@ namespace ServidorFirma
                 if (!unSoloArchivo || Path.GetFileName(rutas[posicion]) == nombreArchivo)
                 {
                     documentoRemotoHash doc = new documentoRemotoHash();
-                    doc.idProcesamiento = numeroProcesamiento;
                     doc.idDetalleProcesamiento = posicion + 1;
                     doc.nombre = Path.GetFileName(rutas[posicion]);
                     lista.Add(doc);
@@ -113,7 +112,6 @@ namespace ServidorFirma
                 respuesta.procesoExitoso = true;
                 respuesta.documentoRemotoHash = new documentoRemotoHash();
                 respuesta.documentoRemotoHash.idDetalleProcesamiento = request.idDetalleProcesamiento;
-                respuesta.documentoRemotoHash.nombre = Path.GetFileName(ruta);
                 respuesta.documentoRemotoHash.hash = new toBeSigned();
                 using (SHA256 sha = SHA256.Create())
                 {
