@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net.Sockets;
 using System.Threading;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -121,11 +123,23 @@ public class Entorno : IDisposable
         }
     }
 
+    /// <summary>
+    /// Mono's store loses a private key whose CRT values are shorter than half the modulus, so keys
+    /// are drawn until all of them are at full length.
+    /// </summary>
     private AsymmetricCipherKeyPair nuevaClave()
     {
         RsaKeyPairGenerator generador = new RsaKeyPairGenerator();
         generador.Init(new KeyGenerationParameters(azar, 1024));
-        return generador.GenerateKeyPair();
+        while (true)
+        {
+            AsymmetricCipherKeyPair par = generador.GenerateKeyPair();
+            RsaPrivateCrtKeyParameters clave = (RsaPrivateCrtKeyParameters)par.Private;
+            if (clave.Exponent.BitLength > 1016 && new[] { clave.DP, clave.DQ, clave.QInv }.All(valor => valor.BitLength > 504))
+            {
+                return par;
+            }
+        }
     }
 
     private X509Certificate emitir(string sujeto, AsymmetricKeyParameter clavePublica, string emisor, AsymmetricKeyParameter claveEmisor, DateTime desde, DateTime hasta, int usos, string crl)
