@@ -46,11 +46,12 @@ public class Form1Tests
                 {
                     if (manejador.StartsWith("Usuario"))
                     {
-                        ListView lista = Ui.campo<ListView>(formulario, "lstViewCertificados");
-                        lista.Items.Cast<ListViewItem>().Single(item => item.Text == manejador).Selected = true;
-                        manejador = "lstViewCertificados_Click";
+                        Ui.elegir(formulario, manejador);
                     }
-                    Ui.pulsar(formulario, manejador);
+                    else
+                    {
+                        Ui.pulsar(formulario, manejador);
+                    }
                     return Ui.campo<TextBox>(formulario, manejador == "btnFirmar_Click" ? "txtHashFirmado" : "txtUrl").Text;
                 }).ToArray();
             }

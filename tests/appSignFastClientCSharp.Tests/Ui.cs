@@ -70,6 +70,15 @@ public static class Ui
         formulario.GetType().GetMethod(manejador, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(formulario, new object[] { null, argumentos ?? EventArgs.Empty });
     }
 
+    /// <summary>
+    /// Picks the certificate with that alias in the form's list, as a click on it does.
+    /// </summary>
+    public static void elegir(Form formulario, string alias)
+    {
+        campo<ListView>(formulario, "lstViewCertificados").Items.Cast<ListViewItem>().Single(item => item.Text == alias).Selected = true;
+        pulsar(formulario, "lstViewCertificados_Click");
+    }
+
     public static T campo<T>(object objeto, string nombre)
     {
         return (T)objeto.GetType().GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(objeto);

@@ -65,13 +65,6 @@ public class frmSignFastClientTests
             .Invoke(null, new object[] { new[] { "appSignFastClientCSharp.exe", string.Format(Solicitud, numero, puerto, pagina) } });
     }
 
-    private static void elegir(frmSignFastClient formulario, string alias)
-    {
-        ListView lista = Ui.campo<ListView>(formulario, "lstViewCertificados");
-        lista.Items.Cast<ListViewItem>().Single(item => item.Text == alias).Selected = true;
-        Ui.pulsar(formulario, "lstViewCertificados_Click");
-    }
-
     [Fact]
     public void AbrirLote()
     {
@@ -187,7 +180,7 @@ public class frmSignFastClientTests
             using (Ui.Dialogos dialogos = new Ui.Dialogos())
             {
                 formulario.Show();
-                elegir(formulario, "Usuario valido");
+                Ui.elegir(formulario, "Usuario valido");
                 Ui.pulsar(formulario, "btnFirmar_Click");
                 Assert.Equal("Proceso de firma finalizado.\nNumero de archivos a firmar: 2\nFirmados correctamente: 2\nNo firmados: 0", dialogos.mensajes.Single());
             }
@@ -209,7 +202,7 @@ public class frmSignFastClientTests
             {
                 formulario.Show();
                 Ui.pulsar(formulario, "btnFirmar_Click");
-                elegir(formulario, "Usuario revocado");
+                Ui.elegir(formulario, "Usuario revocado");
                 Ui.pulsar(formulario, "btnFirmar_Click");
                 Assert.Equal(new[] { "Debe seleccionar un certificado para firmar.", "El certificado seleccionado está revocado o no se pudo comprobar su CRL." }, dialogos.mensajes);
             }
