@@ -13,6 +13,9 @@ namespace appSignFastClientCSharp
         [STAThread] 
         static void Main()
         {
+			// Mono posts the end of a synchronous service call to the UI thread's synchronization
+			// context, which that same call is blocking: without the context it cannot hang.
+			WindowsFormsSynchronizationContext.AutoInstall = false;
 			string[] mainArgs = System.Environment.GetCommandLineArgs();
 			if (mainArgs != null && mainArgs.Length==1) {
 				MessageBox.Show ("SignFastClientMultiplataforma se encuentra instalado correctamente.", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Information);
