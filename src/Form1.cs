@@ -77,7 +77,11 @@ namespace appSignFastClientCSharp
                 // key.
                 byte[] signature = rsa.SignData(shbin, new SHA256Managed());
 
-                ByteArrayToFile("D:\\signfast\\hashbin\\extSignature.bin", signature);
+                // ByteArrayToFile reports a write failure as false.
+                if (!ByteArrayToFile("D:\\signfast\\hashbin\\extSignature.bin", signature))
+                {
+                    return "no se pudo guardar la firma.";
+                }
 
                 return "firma realizada.";
 
@@ -336,8 +340,26 @@ namespace appSignFastClientCSharp
             certificadoLocalSeleccionado = (SFCCertificado)lstViewCertificados.SelectedItems[0].Tag;
         }
 
+        /// <summary>
+        /// Shows a message and gives false while no certificate of the list has been clicked.
+        /// </summary>
+        private bool existeCertificadoSeleccionado()
+        {
+            if (certificadoLocalSeleccionado == null)
+            {
+                MessageBox.Show("Debe seleccionar un certificado para firmar.");
+                return false;
+            }
+            return true;
+        }
+
         private void btnValidarCRLStoreCertification_Click(object sender, EventArgs e)
         {
+            if (!existeCertificadoSeleccionado())
+            {
+                return;
+            }
+
             X509Chain x509Chain = new X509Chain();
             x509Chain.Build(certificadoLocalSeleccionado.x509Certificate);
 
@@ -362,6 +384,11 @@ namespace appSignFastClientCSharp
 
         private void btnValidarTSLCertificadosStore_Click(object sender, EventArgs e)
         {
+            if (!existeCertificadoSeleccionado())
+            {
+                return;
+            }
+
             CertificadoVerificador tslVerifier = new DefaultTslVerificador(certificadoLocalSeleccionado);
 
             txtUrl.Text = tslVerifier.validar().ToString();
@@ -369,6 +396,11 @@ namespace appSignFastClientCSharp
 
         private void btnValidarIndecopi2017WindowStore_Click(object sender, EventArgs e)
         {
+            if (!existeCertificadoSeleccionado())
+            {
+                return;
+            }
+
             Indecopi2017CertificadoVerificador indecopiVerifier = new Indecopi2017CertificadoVerificador(certificadoLocalSeleccionado);
             // The trust list is read from this local file, and the non-repudiation check is added
             // to the policy run.
@@ -391,13 +423,24 @@ namespace appSignFastClientCSharp
 
         private void btnFirmarWindowStore_Click(object sender, EventArgs e)
         {
+            if (!existeCertificadoSeleccionado())
+            {
+                return;
+            }
+
             System.Security.SecureString passForSigCert = new System.Security.SecureString();
             foreach (char c in "<PASSWORD>")
             {
                 passForSigCert.AppendChar(c);
             }
 
+            // Null when the certificate's key is not an RSA CSP key.
             RSACryptoServiceProvider rsa = certificadoLocalSeleccionado.x509Certificate.PrivateKey as RSACryptoServiceProvider;
+            if (rsa == null)
+            {
+                MessageBox.Show("Ha ocurrido un error al momento de realizar la firma");
+                return;
+            }
             // Encoding.Default is the machine's ANSI code page. This text is plain ASCII, so the
             // bytes are the same on every machine.
             byte[] bytes = System.Text.Encoding.Default.GetBytes("Hello World ... !");

@@ -65,6 +65,8 @@ namespace appSignFastClientCSharp
             if (respuestaEstadoProc.estadoProcesamiento == estadoProcesamiento.NO_ABRIR)
             {
                 MessageBox.Show("El Nº procesamiento: " + parametrosFirma.NumeroProcesamiento + " se encuentra en estado No Abrir por lo que el proceso no puede continuar", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                // The batch was not opened, so closing must not mark it CANCELADO.
+                this.FormClosing -= frmSignFastClient_FormClosing;
                 Application.Exit();
                 return;
             }
@@ -179,7 +181,8 @@ namespace appSignFastClientCSharp
 
         private void cargarDocumentos()
         {
-            // Any failure, a null list included, is only logged. It leaves the grid empty.
+            // Any failure, a null list included, is only logged. It leaves the grid empty, and
+            // btnFirmar refuses to sign while listaDocumentosFirmar is null.
             try
             {
                 dgvListaDocumentos.Invoke(new Action(() => dgvListaDocumentos.Rows.Clear()));
@@ -523,6 +526,12 @@ namespace appSignFastClientCSharp
                 MessageBox.Show("Debe seleccionar un certificado para firmar.", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
+            else if (listaDocumentosFirmar == null)
+            {
+                // cargarDocumentos failed, so there is no list to sign.
+                MessageBox.Show("No se ha podido obtener la lista de documentos desde SignFastServer. Favor intente nuevamente.", "SignFastClient", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return;
+            }
             else
             {
 
@@ -627,13 +636,14 @@ namespace appSignFastClientCSharp
         {
             // Cell 2 is the hidden idDetalleProcesamiento column.
             long idDetalleProcesamiento = long.Parse(dgvListaDocumentos.Rows[posicionFilaDocumentoSeleccionado].Cells[2].Value.ToString());
+            rutaArchivoTemporalPdf = null;
 
             try
             {
                 respuestaObtenerDocumentoDTO respuestaDocumento = wsGestionarSignFastServer.obtenerDocumento(idDetalleProcesamiento);
 
-                // rutaArchivoTemporalPdf changes only when codigo is 1. Otherwise the viewer gets
-                // the last path that was written, or null.
+                // rutaArchivoTemporalPdf is set only when codigo is 1. Otherwise it stays null and
+                // the viewer opens empty, never with an earlier document.
                 if (respuestaDocumento.codigo == 1)
                 {
                     // GetFileName keeps only the last part of the name, so the file is written in
@@ -655,6 +665,7 @@ namespace appSignFastClientCSharp
 
         private void mostrarDocumentoPdfFirmaHolografica()
         {
+            rutaArchivoTemporalPdf = null;
             try
             {
                 String obtenerImagenHolograficaDesdeServidor = "";
@@ -697,6 +708,11 @@ namespace appSignFastClientCSharp
 
         private void dgvListaDocumentos_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
+            // A double click on a column header gives row -1: there is no document to show.
+            if (e.RowIndex < 0)
+            {
+                return;
+            }
 
             posicionFilaDocumentoSeleccionado = e.RowIndex;
 
@@ -721,7 +737,7 @@ namespace appSignFastClientCSharp
 
         /// <summary>
         /// Application.Exit also passes through here. Any close before firmaExitosa is set reports
-        /// CANCELADO.
+        /// CANCELADO, except for a batch in the no-open state, which detaches this handler.
         /// </summary>
         private void frmSignFastClient_FormClosing(object sender, FormClosingEventArgs e)
         {

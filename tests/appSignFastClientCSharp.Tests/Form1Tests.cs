@@ -64,6 +64,10 @@ public class Form1Tests
     {
         Assert.Equal("firma realizada.", pulsar("btnFirmar_Click").Single());
         Assert.Equal(128, File.ReadAllBytes("D:\\signfast\\hashbin\\extSignature.bin").Length);
+        File.Delete("D:\\signfast\\hashbin\\extSignature.bin");
+        Directory.CreateDirectory("D:\\signfast\\hashbin\\extSignature.bin");
+        Assert.Equal("no se pudo guardar la firma.", pulsar("btnFirmar_Click").Single());
+        Directory.Delete("D:\\signfast\\hashbin\\extSignature.bin");
     }
 
     [Fact]
@@ -90,8 +94,8 @@ public class Form1Tests
     [Fact]
     public void CertificadosDelAlmacen()
     {
-        string[] textos = pulsar("Usuario valido", "btnValidarCRLStoreCertification_Click", "btnValidarTSLCertificadosStore_Click", "btnValidarIndecopi2017WindowStore_Click", "btnFirmarWindowStore_Click");
-        Assert.Equal(new[] { "V", "El certificado seleccionado es válido para firmar." }, textos.Skip(2).Take(2));
-        Assert.Equal(new[] { "http://127.0.0.1:18431/ca.crl", "firma realizada" }, mensajes);
+        string[] textos = pulsar("btnValidarCRLStoreCertification_Click", "btnFirmarWindowStore_Click", "Usuario valido", "btnValidarCRLStoreCertification_Click", "btnValidarTSLCertificadosStore_Click", "btnValidarIndecopi2017WindowStore_Click", "btnFirmarWindowStore_Click");
+        Assert.Equal(new[] { "V", "El certificado seleccionado es válido para firmar." }, textos.Skip(4).Take(2));
+        Assert.Equal(new[] { "Debe seleccionar un certificado para firmar.", "Debe seleccionar un certificado para firmar.", "http://127.0.0.1:18431/ca.crl", "firma realizada" }, mensajes);
     }
 }

@@ -38,15 +38,15 @@ public class frmSignFastClientTests
     }
 
     /// <summary>
-    /// The signing server replacement with that initial state and TSL, started once per port (its
-    /// output folder exists once it answers).
+    /// The signing server replacement with that initial state, TSL and input folder, started once
+    /// per port (its output folder exists once it answers).
     /// </summary>
-    private void servidor(int puerto, string estadoInicial = "PENDIENTE", string tsl = "tsl-pe.xml")
+    private void servidor(int puerto, string estadoInicial = "PENDIENTE", string tsl = "tsl-pe.xml", string carpetaEntrada = null)
     {
         salida = entorno.ruta("salida" + puerto);
         if (!Directory.Exists(salida))
         {
-            entorno.iniciar("mono", Entorno.programa(Path.Combine("stubs", "ServidorFirma"), "ServidorFirma") + " " + puerto + " " + estadoInicial + " " + entrada + " " + salida + " " + (tsl == null ? "" : entorno.ruta(tsl)), puerto);
+            entorno.iniciar("mono", Entorno.programa(Path.Combine("stubs", "ServidorFirma"), "ServidorFirma") + " " + puerto + " " + estadoInicial + " " + (carpetaEntrada ?? entrada) + " " + salida + " " + (tsl == null ? "" : entorno.ruta(tsl)), puerto);
         }
     }
 
@@ -96,7 +96,7 @@ public class frmSignFastClientTests
                 formulario.Show();
                 Assert.Equal("El Nº procesamiento: 2 se encuentra en estado No Abrir por lo que el proceso no puede continuar", dialogos.mensajes.Single());
                 Assert.False(formulario.Visible);
-                Assert.Equal("CANCELADO", anotado(2, ".estado"));
+                Assert.False(File.Exists(Path.Combine(salida, "2.estado")));
             }
         });
     }
@@ -106,16 +106,19 @@ public class frmSignFastClientTests
     {
         servidor(18432);
         int paginas = 0;
+        int visores = 0;
         Ui.enHilo(() =>
         {
             using (frmSignFastClient formulario = new frmSignFastClient(parametros(3)))
-            using (Ui.Dialogos dialogos = new Ui.Dialogos(dialogo => paginas = Ui.campo<FlowLayoutPanel>(dialogo, "pnlPaginas").Controls.Count))
+            using (Ui.Dialogos dialogos = new Ui.Dialogos(dialogo => { visores++; paginas = Ui.campo<FlowLayoutPanel>(dialogo, "pnlPaginas").Controls.Count; }))
             {
                 formulario.Show();
+                // A double click on a column header opens no viewer.
+                Ui.pulsar(formulario, "dgvListaDocumentos_CellDoubleClick", new DataGridViewCellEventArgs(1, -1));
                 Ui.pulsar(formulario, "dgvListaDocumentos_CellDoubleClick", new DataGridViewCellEventArgs(1, 1));
             }
         });
-        Assert.Equal(2, paginas);
+        Assert.Equal(new[] { 1, 2 }, new[] { visores, paginas });
         Assert.Equal(File.ReadAllBytes(Path.Combine(entrada, "b.pdf")), File.ReadAllBytes(Path.GetTempPath() + "sfc-visor-tmp-3-b.pdf"));
     }
 
@@ -208,6 +211,20 @@ public class frmSignFastClientTests
             }
         });
         Assert.Equal("PENDIENTE", anotado(7, ".estado"));
+        // The documents could not be listed: the input folder is missing.
+        servidor(18435, "PENDIENTE", "tsl-pe.xml", entorno.ruta("sin-entrada"));
+        Ui.enHilo(() =>
+        {
+            using (frmSignFastClient formulario = new frmSignFastClient(parametros(10, 18435)))
+            using (Ui.Dialogos dialogos = new Ui.Dialogos())
+            {
+                formulario.Show();
+                Ui.elegir(formulario, "Usuario valido");
+                Ui.pulsar(formulario, "btnFirmar_Click");
+                Assert.Equal("No se ha podido obtener la lista de documentos desde SignFastServer. Favor intente nuevamente.", dialogos.mensajes.Single());
+            }
+        });
+        Assert.Equal("PENDIENTE", anotado(10, ".estado"));
     }
 
     [Fact]
