@@ -241,7 +241,7 @@ namespace appSignFastClientCSharp
             
             }else
             {
-                txtUrl.Text = verificador.respuestaVerificacion.ToString();
+                txtUrl.Text = verificador.respuestaVerificacion;
             }
 
         }

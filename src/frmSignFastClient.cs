@@ -195,7 +195,7 @@ namespace appSignFastClientCSharp
                     // The loop variable posicion is captured by the lambda. Invoke being
                     // synchronous is what keeps each row at its own index. A row holds the 1-based
                     // number, the name and the idDetalleProcesamiento.
-                    dgvListaDocumentos.Invoke(new Action(() => dgvListaDocumentos.Rows.Insert(posicion, new Object[] { posicion + 1, ((documentoRemotoHash)listaDocumentosFirmar.GetValue(posicion)).nombre, ((documentoRemotoHash)listaDocumentosFirmar.GetValue(posicion)).idDetalleProcesamiento })));
+                    dgvListaDocumentos.Invoke(new Action(() => dgvListaDocumentos.Rows.Insert(posicion, new Object[] { posicion + 1, listaDocumentosFirmar[posicion].nombre, listaDocumentosFirmar[posicion].idDetalleProcesamiento })));
                 }
             }
             catch (Exception ex)
@@ -210,7 +210,7 @@ namespace appSignFastClientCSharp
         private void firmarDocumentos()
         {
 
-            RSACryptoServiceProvider rsaCsp = null; ;
+            RSACryptoServiceProvider rsaCsp = null;
             RSACryptoServiceProvider rsaKey = null;
 
             try
@@ -343,7 +343,7 @@ namespace appSignFastClientCSharp
 
                     for (int posDoc = 0; posDoc < listaDocumentosFirmar.Length; posDoc++)
                     {
-                        documentoRemotoHash docFirmar = (documentoRemotoHash)listaDocumentosFirmar.GetValue(posDoc);
+                        documentoRemotoHash docFirmar = listaDocumentosFirmar[posDoc];
 
                         obtenerHashDocumentosRequestDTO obtHashDocReqDTO = new obtenerHashDocumentosRequestDTO();
                         obtHashDocReqDTO.idDetalleProcesamiento = docFirmar.idDetalleProcesamiento;
